@@ -1,0 +1,6 @@
+public class Ad
+{
+	public string network;
+	public string location;
+	public int order;
+}

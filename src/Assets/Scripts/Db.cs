@@ -1,0 +1,4 @@
+public static class Db
+{
+	public static string appVersion = "1.0";
+}

@@ -1,0 +1,4 @@
+public static class Layers
+{
+	public const int UI = 5;
+}

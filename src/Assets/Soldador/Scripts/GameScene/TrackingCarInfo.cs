@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TrackingCarInfo : MonoBehaviour
+{
+	public int currentWaypoint;
+
+	public void SetWaypoint(int index)
+	{
+		currentWaypoint = index;
+	}
+}

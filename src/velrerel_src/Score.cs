@@ -1,0 +1,6 @@
+public class Score
+{
+	public string name;
+	public string rank;
+	public string score;
+}
