@@ -92,7 +92,8 @@ public static class Scenes
 		msg.titleLabel = Label("MsgTitle", msg.window);
 		msg.msgLabel = Label("MsgText", msg.window);
 
-		IABSkuInfo product = Add<IABSkuInfo>("Product", null, false);
+		// IABSkus instantiates it directly: an active prefab under an inactive holder gives active items.
+		IABSkuInfo product = Add<IABSkuInfo>("Product", Make("Prefabs", null, false));
 		product.titleLabel = Label("ProductTitle", product.gameObject);
 		product.priceLabel = Label("ProductPrice", product.gameObject);
 		GameObject store = Make("Store", null, false);
