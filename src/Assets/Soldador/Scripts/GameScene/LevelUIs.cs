@@ -70,6 +70,8 @@ public class LevelUIs : MonoBehaviour
 
 	public void GamePaused(bool paused)
 	{
+		if(Timer.Instance)
+			Timer.Instance.PauseSound(paused);
 		ingamePanel.SetActive(!paused);
 	}
 }
