@@ -192,6 +192,10 @@ public static class Scenes
 		Set(options, "window", WindowOpenClose.Window.Options);
 		Set(options, "panel", optionsPanel);
 		Set(options, "self", pausePanel);
+		WindowOpenClose optionsBack = Add<WindowOpenClose>("OptionsBack", optionsPanel);
+		Set(optionsBack, "close", true);
+		Set(optionsBack, "panel", pausePanel);
+		Set(optionsBack, "self", optionsPanel);
 		Add<RestartLevel>("PauseRestart", pausePanel);
 		Add<SwitchLevel>("PauseQuit", pausePanel);
 
