@@ -209,6 +209,8 @@ public static class Scenes
 		hitText.outstanding = Panel("Outstanding", hud);
 		hitText.excellent = Panel("Excellent", hud);
 		hitText.perfect = Panel("Perfect", hud);
+		foreach(GameObject praise in new[] { hitText.outstanding, hitText.excellent, hitText.perfect })
+			praise.GetComponent<UIPanel>().alpha = 0;
 	}
 
 	static GameObject TapToPlayPanel(string name, GameObject parent, bool active)
