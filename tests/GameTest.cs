@@ -14,6 +14,7 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rally-tests-" + Guid.NewGuid());
 		GameManager.userinfo = new Dictionary<string, string>();
+		GameManager.unlockedObjects = new Dictionary<string, List<string>>();
 		Scenes.Register();
 	}
 
