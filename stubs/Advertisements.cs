@@ -29,7 +29,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string zoneId, ShowOptions options)
 		{
-			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			if(options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace ChartboostSDK
 		public static void cacheInterstitial(CBLocation location)
 		{
 			cached.Add(location);
-			if (didCacheInterstitial != null) didCacheInterstitial(location);
+			if(didCacheInterstitial != null) didCacheInterstitial(location);
 		}
 
 		public static bool hasInterstitial(CBLocation location)
@@ -39,8 +39,8 @@ namespace ChartboostSDK
 
 		public static void showInterstitial(CBLocation location)
 		{
-			if (!cached.Remove(location)) return;
-			if (didCloseInterstitial != null) didCloseInterstitial(location);
+			if(!cached.Remove(location)) return;
+			if(didCloseInterstitial != null) didCloseInterstitial(location);
 		}
 	}
 }

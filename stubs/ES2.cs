@@ -11,7 +11,7 @@ public class ES2
 
 	static JObject Read()
 	{
-		if (!File.Exists(path)) return new JObject();
+		if(!File.Exists(path)) return new JObject();
 		return JsonConvert.DeserializeObject<JObject>(File.ReadAllText(path), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
 	}
 
@@ -31,7 +31,7 @@ public class ES2
 	public static T Load<T>(string key)
 	{
 		JToken t = Read()[key];
-		if (t == null) throw new KeyNotFoundException("ES2: no data for " + key);
+		if(t == null) throw new KeyNotFoundException("ES2: no data for " + key);
 		return t.ToObject<T>();
 	}
 

@@ -28,10 +28,10 @@ public class UIGrid : MonoBehaviour
 	public void Reposition()
 	{
 		int x = 0;
-		for (int i = 0; i < transform.childCount; i++)
+		for(int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (!t.gameObject.activeSelf) continue;
+			if(!t.gameObject.activeSelf) continue;
 			t.localPosition = new Vector3(cellWidth * x++, 0f, 0f);
 		}
 	}
@@ -46,15 +46,15 @@ public class UIPlaySound : MonoBehaviour
 	{
 		get
 		{
-			if (mSource == null) mSource = GetComponent<AudioSource>();
-			if (mSource == null) mSource = gameObject.AddComponent<AudioSource>();
+			if(mSource == null) mSource = GetComponent<AudioSource>();
+			if(mSource == null) mSource = gameObject.AddComponent<AudioSource>();
 			return mSource;
 		}
 	}
 
 	public void Play()
 	{
-		if (audioClip == null || NGUITools.soundVolume <= 0.01f) return;
+		if(audioClip == null || NGUITools.soundVolume <= 0.01f) return;
 		source.clip = audioClip;
 		source.volume = NGUITools.soundVolume;
 		source.Play();
@@ -73,13 +73,13 @@ public abstract class UITweener<T, V> : MonoBehaviour where T : UITweener<T, V>
 	public static T Begin(GameObject go, float duration, V to)
 	{
 		T tw = go.GetComponent<T>();
-		if (tw == null) tw = go.AddComponent<T>();
+		if(tw == null) tw = go.AddComponent<T>();
 		tw.from = tw.value;
 		tw.to = to;
 		tw.duration = duration;
 		tw.factor = 0f;
 		tw.enabled = true;
-		if (duration <= 0f) tw.Update();
+		if(duration <= 0f) tw.Update();
 		return tw;
 	}
 
@@ -87,7 +87,7 @@ public abstract class UITweener<T, V> : MonoBehaviour where T : UITweener<T, V>
 	{
 		factor = duration > 0f ? Mathf.Clamp01(factor + Time.unscaledDeltaTime / duration) : 1f;
 		value = factor >= 1f ? to : Lerp(factor);
-		if (factor >= 1f) enabled = false;
+		if(factor >= 1f) enabled = false;
 	}
 }
 
@@ -96,7 +96,7 @@ public class TweenAlpha : UITweener<TweenAlpha, float>
 	protected override float value
 	{
 		get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : GetComponent<UIPanel>().alpha; }
-		set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; else GetComponent<UIPanel>().alpha = value; }
+		set { UIWidget w = GetComponent<UIWidget>(); if(w != null) w.alpha = value; else GetComponent<UIPanel>().alpha = value; }
 	}
 	protected override float Lerp(float t) { return Mathf.Lerp(from, to, t); }
 }
@@ -125,16 +125,16 @@ public static class NGUITools
 
 	public static Camera FindCameraForLayer(int layer)
 	{
-		foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
+		foreach(Object o in Object.FindObjectsOfType(typeof(Camera)))
 		{
 			Camera cam = (Camera)o;
-			if ((cam.cullingMask & (1 << layer)) != 0) return cam;
+			if((cam.cullingMask & (1 << layer)) != 0) return cam;
 		}
 		return null;
 	}
 
 	public static void SetActive(GameObject go, bool state)
 	{
-		if (go != null) go.SetActive(state);
+		if(go != null) go.SetActive(state);
 	}
 }

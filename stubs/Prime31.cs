@@ -58,11 +58,11 @@ namespace Prime31
 		public static event Action<string, string> loadScoresFailedEvent;
 		public static event Action<List<GPGScore>> loadScoresSucceededEvent;
 
-		internal static void authenticated(string playerId) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(playerId); }
-		internal static void signedOut() { if (userSignedOutEvent != null) userSignedOutEvent(); }
-		internal static void scoreSubmitted(string id, Dictionary<string, object> report) { if (submitScoreSucceededEvent != null) submitScoreSucceededEvent(id, report); }
-		internal static void scoreLoaded(GPGScore score) { if (loadCurrentPlayerLeaderboardScoreSucceededEvent != null) loadCurrentPlayerLeaderboardScoreSucceededEvent(score); }
-		internal static void scoreLoadFailed(string id, string error) { if (loadCurrentPlayerLeaderboardScoreFailedEvent != null) loadCurrentPlayerLeaderboardScoreFailedEvent(id, error); }
+		internal static void authenticated(string playerId) { if(authenticationSucceededEvent != null) authenticationSucceededEvent(playerId); }
+		internal static void signedOut() { if(userSignedOutEvent != null) userSignedOutEvent(); }
+		internal static void scoreSubmitted(string id, Dictionary<string, object> report) { if(submitScoreSucceededEvent != null) submitScoreSucceededEvent(id, report); }
+		internal static void scoreLoaded(GPGScore score) { if(loadCurrentPlayerLeaderboardScoreSucceededEvent != null) loadCurrentPlayerLeaderboardScoreSucceededEvent(score); }
+		internal static void scoreLoadFailed(string id, string error) { if(loadCurrentPlayerLeaderboardScoreFailedEvent != null) loadCurrentPlayerLeaderboardScoreFailedEvent(id, error); }
 	}
 
 	public static class PlayGameServices
@@ -111,7 +111,7 @@ namespace Prime31
 		public static void loadCurrentPlayerLeaderboardScore(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool friendsOnly)
 		{
 			long value;
-			if (scores.TryGetValue(leaderboardId, out value))
+			if(scores.TryGetValue(leaderboardId, out value))
 				GPGManager.scoreLoaded(new GPGScore { leaderboardId = leaderboardId, value = value, displayName = playerName, rank = 1, formattedScore = value.ToString() });
 			else
 				GPGManager.scoreLoadFailed(leaderboardId, "no score");

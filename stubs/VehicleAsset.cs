@@ -40,6 +40,6 @@ public class ObjectRecorder : MonoBehaviour
 
 	void Update()
 	{
-		if (recording) positions.Add(transform.position);
+		if(recording) positions.Add(transform.position);
 	}
 }

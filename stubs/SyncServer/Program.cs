@@ -20,7 +20,7 @@ class Program
 		listener.Prefixes.Add(args[0]);
 		listener.Start();
 		Console.WriteLine("SyncServer listening on " + args[0]);
-		while (true)
+		while(true)
 		{
 			HttpListenerContext ctx = listener.GetContext();
 			try
@@ -31,31 +31,31 @@ class Program
 				ctx.Response.OutputStream.Write(answer, 0, answer.Length);
 				ctx.Response.Close();
 			}
-			catch (Exception e) { Console.WriteLine(e.Message); }
+			catch(Exception e) { Console.WriteLine(e.Message); }
 		}
 	}
 
 	static string Answer(string j, string salt)
 	{
-		if (j == null) return "no_json";
+		if(j == null) return "no_json";
 		JsonObject p;
 		try { p = JsonNode.Parse(j) as JsonObject; }
-		catch (JsonException) { return "invalid_string"; }
-		if (p == null) return "invalid_string";
+		catch(JsonException) { return "invalid_string"; }
+		if(p == null) return "invalid_string";
 		string id = Text(p["id"]);
-		if (string.IsNullOrEmpty(id)) return "missing_info";
+		if(string.IsNullOrEmpty(id)) return "missing_info";
 		string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(id + salt))).ToLowerInvariant();
-		if (Text(p["h"]) != hash) return "wrong_hash";
+		if(Text(p["h"]) != hash) return "wrong_hash";
 		JsonObject kept;
 		profiles.TryGetValue(id, out kept);
-		switch (Text(p["status"]))
+		switch(Text(p["status"]))
 		{
 			case "N":
-				if (kept == null) break;
-				if (Text(kept["money"]) == Text(p["money"]) && Cars(kept) == Cars(p)) return "same_profile";
+				if(kept == null) break;
+				if(Text(kept["money"]) == Text(p["money"]) && Cars(kept) == Cars(p)) return "same_profile";
 				return Reply(kept, "R");
 			case "D":
-				if (kept == null) break;
+				if(kept == null) break;
 				return Reply(kept, "D");
 			case "R":
 				profiles[id] = p;
