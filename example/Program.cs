@@ -49,6 +49,7 @@ public static class Program
 				Tap("Revive");
 				Print("revived");
 			}
+			// The revive window's close button, and in lap mode (no end of its own) the player giving up.
 			else if(Scenes.Built["ReviveWindow"].activeSelf || mode == GameMode.LapMode && second == 12)
 				LevelManager.Instance.OpenGameOverPanel();
 		}
