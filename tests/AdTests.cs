@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using ChartboostSDK;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -16,11 +15,7 @@ public class AdTests : GameTest
 		Advertisement.isInitialized = false;
 		AdManager.showPerUser = AdManager.step = 0;
 		Menu();
-		for(int i = 0; i < 500 && AdManager.Instance.levelInterstitials.Count < 2; i++)
-		{
-			Thread.Sleep(10);
-			Program.Run(Program.Step);
-		}
+		WaitFor(() => AdManager.Instance.levelInterstitials.Count == 2);
 		Program.Run(0.5f);
 		return AdManager.Instance;
 	}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +38,18 @@ public abstract class GameTest : IDisposable
 		Menu();
 		GameManager.Instance.GoToScene(mode.ToString());
 		Program.Run(1);
+	}
+
+	// Runs frames until a real HTTP answer (WWW) has been handled, for at most 30 s of real time.
+	protected static void WaitFor(Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while(!done() && clock.Elapsed.TotalSeconds < 30)
+		{
+			Program.Run(Program.Step);
+			Thread.Sleep(10);
+		}
+		Assert.True(done());
 	}
 
 	protected static GameObject Built(string name)

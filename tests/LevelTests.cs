@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using ChartboostSDK;
 using UnityEngine;
 using Xunit;
@@ -9,12 +8,10 @@ public class LevelTests : GameTest
 	[Fact]
 	public void GoingToALevelSetsItUpSpawnsTheCarAndTheFirstTapStartsTheRace()
 	{
+		// Synced just now: the sign-in while waiting for the ads starts no sync whose failure would revive the level.
+		ES2.Save(System.DateTime.Now.ToString(), "sonsync");
 		Menu();
-		for(int i = 0; i < 300 && AdManager.Instance.levelInterstitials.Count == 0; i++)
-		{
-			Program.Run(0.1f);
-			Thread.Sleep(10);
-		}
+		WaitFor(() => AdManager.Instance.levelInterstitials.Count > 0);
 		Chartboost.showInterstitial(CBLocation.GameOver);
 		GameManager.Instance.GoToScene("LapMode");
 		Program.Run(1);

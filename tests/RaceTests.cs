@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -28,11 +27,7 @@ public class RaceTests : GameTest
 	// AdManager takes its built-in caps after the ad server failed 3 times; the test's caps come after that.
 	static void AdCaps(int step, int perUser)
 	{
-		for(int i = 0; i < 100 && AdManager.Instance.levelInterstitials.Count == 0; i++)
-		{
-			Program.Run(0.1f);
-			Thread.Sleep(50);
-		}
+		WaitFor(() => AdManager.Instance.levelInterstitials.Count > 0);
 		AdManager.step = step;
 		AdManager.showPerUser = perUser;
 		GameManager.adShown = GameManager.adShownPerUser = 0;

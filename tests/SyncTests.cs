@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -66,16 +65,6 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		Start(PlayGameServices.playerId, url);
 	}
 
-	static void Until(Func<bool> done)
-	{
-		for(int i = 0; i < 300 && !done(); i++)
-		{
-			Program.Run(Program.Step);
-			Thread.Sleep(10);
-		}
-		Assert.True(done());
-	}
-
 	static string User(string key)
 	{
 		return GameManager.userinfo[key];
@@ -93,7 +82,7 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		Assert.Equal("p17", User("kullanici_id"));
 		Assert.Equal("Ayse", User("isim"));
 		Assert.True(Built("Syncing").activeSelf);
-		Until(() => !Built("Syncing").activeSelf);
+		WaitFor(() => !Built("Syncing").activeSelf);
 		Assert.Equal("True", User("serverSynced"));
 		GameServices.Instance.SubmitScore("lb_Arena", 5);
 		Assert.Equal(5, PlayGameServices.scores["lb_Arena"]);
@@ -107,28 +96,28 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 	public void SyncUserCreatesMatchesAsksOverridesAndDownloadsTheProfile()
 	{
 		Start("p18", url);
-		Until(() => User("serverSynced") == "True");
+		WaitFor(() => User("serverSynced") == "True");
 		GameManager.UpdateUserInfo("serverSynced", "False");
 		SyncManager.Instance.SyncUser();
-		Until(() => User("serverSynced") == "True");
+		WaitFor(() => User("serverSynced") == "True");
 		Assert.False(Built("AskSync").activeSelf);
 
 		GameManager.UpdateUserInfo("para", "5");
 		GameManager.UpdateUserInfo("serverSynced", "False");
 		SyncManager.Instance.SyncUser();
-		Until(() => Built("AskSync").activeSelf);
+		WaitFor(() => Built("AskSync").activeSelf);
 		SyncManager.Instance.RewriteServer();
-		Until(() => User("serverSynced") == "True");
+		WaitFor(() => User("serverSynced") == "True");
 		GameManager.UpdateUserInfo("para", "7");
 		SyncManager.Instance.SyncUser();
-		Until(() => User("para") == "5");
+		WaitFor(() => User("para") == "5");
 
 		Built("AskSync").SetActive(false);
 		GameManager.playerCars.Add(CarName.Corsa);
 		GameManager.currentCar = CarName.Corsa;
 		GameManager.UpdateUserInfo("serverSynced", "False");
 		SyncManager.Instance.SyncUser();
-		Until(() => Built("AskSync").activeSelf);
+		WaitFor(() => Built("AskSync").activeSelf);
 		GameManager.UpdateUserInfo("para", "9");
 		SyncManager.Instance.RewritePrefs();
 		Assert.Equal("5", User("para"));
@@ -164,7 +153,7 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 	{
 		PlayGameServices.scores["lb_Arena"] = 500;
 		Start("p-48h", url);
-		Until(() => User("serverSynced") == "True");
+		WaitFor(() => User("serverSynced") == "True");
 		Restart();
 		Program.Run(2.5f);
 		Assert.False(GameManager.hiScores.ContainsKey("lb_Arena"));
@@ -198,7 +187,7 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		foreach(string syncUrl in new[] { wrong, "http://127.0.0.1:" + SyncServerFixture.FreePort() })
 		{
 			Start("p-hash", syncUrl);
-			Until(() => PlayGameServices.isSignedIn() && !Built("Syncing").activeSelf);
+			WaitFor(() => PlayGameServices.isSignedIn() && !Built("Syncing").activeSelf);
 			Assert.Equal("1999999999", User("para"));
 			Assert.Equal("False", User("serverSynced"));
 			Assert.Equal(new[] { CarName.Sirocco }, GameManager.playerCars);
