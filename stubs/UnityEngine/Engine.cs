@@ -116,7 +116,6 @@ namespace UnityEngine
 			foreach(MonoBehaviour mb in Live())
 				Send(mb, "OnLevelWasLoaded", load.index);
 			load.operation.isDone = true;
-			load.operation.progress = 1;
 		}
 
 		internal static void Activate(GameObject root)

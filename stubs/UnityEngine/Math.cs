@@ -61,18 +61,6 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
-		}
-
-		static Quaternion Axis(float ax, float ay, float az, float degrees)
-		{
-			double half = degrees * Math.PI / 360;
-			float s = (float)Math.Sin(half);
-			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(half));
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object o) { Engine.Destroy(o); }
-		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -107,7 +106,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -149,7 +147,6 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }

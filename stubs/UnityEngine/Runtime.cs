@@ -35,7 +35,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone;
-		public float progress;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
