@@ -84,7 +84,7 @@ public static class Program
 		target.SendMessage("OnTriggerExit", LevelManager.Instance.m_Car.GetComponentInChildren<Collider>());
 	}
 
-	static string Text(string label)
+	public static string Text(string label)
 	{
 		return Scenes.Built[label].GetComponent<UILabel>().text;
 	}

@@ -3,7 +3,6 @@ using Xunit;
 public class GarageTests : GameTest
 {
 	static Car Corsa { get { return CarPrefabs.Instance.carsByName[CarName.Corsa]; } }
-	static string Text(string name) { return Built(name).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void UnlockingACarPaysCountsTheMoneyUpAndTheGarageSelectsIt()
@@ -11,12 +10,12 @@ public class GarageTests : GameTest
 		Menu();
 		Assert.True(GameManager.UnlockCar(Corsa));
 		Program.Run(0.5f);
-		Assert.InRange(long.Parse(Text("Money")), 1, 1999849998);
+		Assert.InRange(long.Parse(Program.Text("Money")), 1, 1999849998);
 		Program.Run(0.6f);
-		Assert.Equal("1,999,849,999 ", Text("Money"));
+		Assert.Equal("1,999,849,999 ", Program.Text("Money"));
 		Assert.Equal("1999849999", GameManager.userinfo["para"]);
 		Program.Tap("NextCar");
-		Assert.Equal("", Text("Price"));
+		Assert.Equal("", Program.Text("Price"));
 		Assert.Equal(new[] { CarName.Sirocco, CarName.Corsa }, ES2.LoadList<CarName>("arabalari"));
 		Assert.Equal(CarName.Corsa, ES2.Load<CarName>("seciliaraba"));
 	}
@@ -28,13 +27,13 @@ public class GarageTests : GameTest
 		GameManager.UpdateUserInfo("para", "1000");
 		Assert.False(GameManager.UnlockCar(Corsa));
 		Program.Run(1.1f);
-		Assert.Equal("", Text("Money"));
+		Assert.Equal("", Program.Text("Money"));
 		Assert.Equal("1000", GameManager.userinfo["para"]);
 		Assert.Equal(new[] { CarName.Sirocco }, ES2.LoadList<CarName>("arabalari"));
 		Program.Tap("PrevCar");
-		Assert.Equal("150,000", Text("Price"));
+		Assert.Equal("150,000", Program.Text("Price"));
 		Assert.Equal(CarName.Sirocco, GameManager.currentCar);
 		Program.Tap("NextCar");
-		Assert.Equal("", Text("Price"));
+		Assert.Equal("", Program.Text("Price"));
 	}
 }

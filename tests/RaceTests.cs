@@ -12,11 +12,6 @@ public class RaceTests : GameTest
 		Program.Tap("TapToPlayButton");
 	}
 
-	static string Text(string name)
-	{
-		return Built(name).GetComponent<UILabel>().text;
-	}
-
 	static void Pass(params string[] names)
 	{
 		foreach(string name in names)
@@ -54,10 +49,10 @@ public class RaceTests : GameTest
 		Assert.True(Built("Sign0").activeSelf);
 
 		Pass("Waypoint0", "Waypoint0");
-		Assert.Equal("LAP 1/2", Text("Laps"));
+		Assert.Equal("LAP 1/2", Program.Text("Laps"));
 		LevelUIs.Instance.isWrongWay = true;
 		Pass("Waypoint1", "Waypoint2", "Waypoint3", "Waypoint0");
-		Assert.Equal("LAP 2/2", Text("Laps"));
+		Assert.Equal("LAP 2/2", Program.Text("Laps"));
 		Assert.False(LevelUIs.Instance.isWrongWay);
 	}
 
@@ -90,7 +85,7 @@ public class RaceTests : GameTest
 		Assert.Equal(1, Lm.passedArrows);
 		Assert.InRange(arrow.position.z, 100, 160);
 		Program.Run(0.1f);
-		Assert.Equal("+20", Text("TimeTextLabel"));
+		Assert.Equal("+20", Program.Text("TimeTextLabel"));
 		GameObject ai = new GameObject("AI") { tag = "AI" };
 		arrow.SendMessage("OnTriggerEnter", ai.AddComponent<Collider>());
 		Assert.Equal(1, Lm.aiPassedArrows);
@@ -117,14 +112,14 @@ public class RaceTests : GameTest
 		Start(GameMode.TimeTrial);
 		Pass("Waypoint0");
 		Program.Run(2.9f);
-		Assert.Equal("00'03.200", Text("Timer"));
+		Assert.Equal("00'03.200", Program.Text("Timer"));
 		object recording = Lm.m_Recorder.positions;
 		Pass("Waypoint1", "Waypoint2", "Waypoint3", "Waypoint0");
-		Assert.Equal("00'03.200", Text("BestTime"));
+		Assert.Equal("00'03.200", Program.Text("BestTime"));
 		Assert.NotSame(recording, Lm.m_Recorder.positions);
 		Program.Run(1);
 		Pass("Waypoint1", "Waypoint2", "Waypoint3", "Waypoint0");
-		Assert.Equal("00'01.100", Text("BestTime"));
+		Assert.Equal("00'01.100", Program.Text("BestTime"));
 		Assert.True(Built("FinishCamera").GetComponent<Camera>().enabled);
 		Assert.Equal(0.4f, Time.timeScale);
 		Program.Run(3);
@@ -138,7 +133,7 @@ public class RaceTests : GameTest
 		Start(GameMode.Career);
 		AudioSource tick = Built("TimerSound").GetComponent<AudioSource>();
 		Program.Run(5);
-		Assert.Equal("14", Text("Timer"));
+		Assert.Equal("14", Program.Text("Timer"));
 		Assert.False(tick.isPlaying);
 		Program.Run(6);
 		Assert.Equal(Color.red, Built("Timer").GetComponent<UILabel>().color);
@@ -175,7 +170,7 @@ public class RaceTests : GameTest
 	{
 		Start(GameMode.Arena);
 		Program.Run(25, () => Built("ReviveWindow").activeSelf);
-		Assert.Equal("6000", Text("RevivePrice"));
+		Assert.Equal("6000", Program.Text("RevivePrice"));
 		Assert.False(Built("GameOverWindow").activeSelf);
 		Program.Tap("Revive");
 		Assert.Equal("1999993999", GameManager.userinfo["para"]);
@@ -222,14 +217,14 @@ public class RaceTests : GameTest
 		Start(GameMode.Arena);
 		Lm.hits = 4321.7f;
 		HitText.Instance.Show();
-		Assert.Equal("4321", Text("HitTextLabel"));
+		Assert.Equal("4321", Program.Text("HitTextLabel"));
 		HitText.Instance.Hide();
 		Program.Run(0.5f);
 		Assert.Equal(4321.7f, Lm.driftPoint);
 		Assert.Equal(1f, Built("Outstanding").GetComponent<UIPanel>().alpha);
 		Lm.hits = 2000;
 		HitText.Instance.DriftFailed();
-		Assert.Equal("FAILED", Text("HitTextLabel"));
+		Assert.Equal("FAILED", Program.Text("HitTextLabel"));
 		Assert.Equal(4321.7f, Lm.driftPoint);
 	}
 
