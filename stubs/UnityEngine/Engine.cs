@@ -323,13 +323,12 @@ namespace UnityEngine
 				}
 			}
 			foreach(KeyValuePair<Object, Object> pair in map.ToList())
-				if(pair.Key is Behaviour)
+				if(pair.Key is Component && !(pair.Key is Transform))
 				{
-					((Behaviour)pair.Value).isEnabled = ((Behaviour)pair.Key).isEnabled;
+					if(pair.Key is Behaviour)
+						((Behaviour)pair.Value).isEnabled = ((Behaviour)pair.Key).isEnabled;
 					CopyFields(pair.Key, pair.Value, map);
 				}
-				else if(pair.Key is Component && !(pair.Key is Transform))
-					CopyFields(pair.Key, pair.Value, map);
 			building = wasBuilding;
 			GameObject root = (GameObject)map[source];
 			if(!building && root.activeInHierarchy)
