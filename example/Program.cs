@@ -1,6 +1,8 @@
 // The host's part: starts the game in the stand-in engine and plays it as a player would: runs frames, taps
 // buttons (OnClick) and reports the car's contacts (OnTriggerEnter), printing one line per step.
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -16,9 +18,16 @@ public static class Program
 		Print("splash");
 		Run(13, () => Application.loadedLevelName == "Menu");
 		Run(1.5f);
-		Print("menu: games played " + GameManager.userinfo["oynandi"] + ", car " + GameManager.currentCar);
+		Print("menu: games played " + GameManager.userinfo["oynandi"] + ", car " + GameManager.currentCar + ", money label '" + Text("Money") + "'");
 		Tap("NextCar");
-		Print("garage: next car, price '" + Scenes.Built["Price"].GetComponent<UILabel>().text + "', selected " + GameManager.currentCar);
+		Print("garage: next car, price '" + Text("Price") + "', selected " + GameManager.currentCar);
+		// The buy button, which the scene shows only while the garage shows a price; the player watches the money label count up.
+		if(Text("Price") != "")
+		{
+			Garage.Instance.BuyCar();
+			WaitFor(() => Text("Money") == Custom.ToCurrency(Custom.ToUInt32(GameManager.userinfo["para"])) + " ");
+			Print("garage: bought, money label '" + Text("Money") + "', price '" + Text("Price") + "', selected " + GameManager.currentCar);
+		}
 		Tap("PrevCar");
 		GameManager.Instance.GoToScene(mode.ToString());
 		Run(3);
@@ -70,6 +79,18 @@ public static class Program
 	{
 		for(float t = 0; t < seconds && (until == null || !until()); t += Step)
 			Engine.Frame(Step);
+	}
+
+	// Runs frames in real time until done, as a player waits for a server's answer; at most 30 s.
+	public static bool WaitFor(Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while(!done() && clock.Elapsed.TotalSeconds < 30)
+		{
+			Run(Step);
+			Thread.Sleep(10);
+		}
+		return done();
 	}
 
 	public static void Tap(string name)

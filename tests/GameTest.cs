@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -43,13 +41,7 @@ public abstract class GameTest : IDisposable
 	// Runs frames until a real HTTP answer (WWW) has been handled, for at most 30 s of real time.
 	protected static void WaitFor(Func<bool> done)
 	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while(!done() && clock.Elapsed.TotalSeconds < 30)
-		{
-			Program.Run(Program.Step);
-			Thread.Sleep(10);
-		}
-		Assert.True(done());
+		Assert.True(Program.WaitFor(done));
 	}
 
 	protected static GameObject Built(string name)

@@ -26,6 +26,12 @@ public class Garage : MonoBehaviour
 		Show(ind + 1);
 	}
 
+	public void BuyCar()
+	{
+		if(GameManager.UnlockCar(CarPrefabs.Instance.carList[ind]))
+			Show(ind);
+	}
+
 	void Show(int i)
 	{
 		int count = CarPrefabs.Instance.carList.Count;

@@ -11,6 +11,11 @@ public class MoneyCount : MonoBehaviour
 		label = GetComponent<UILabel>();
 	}
 
+	void Start()
+	{
+		UpdateMoney();
+	}
+
 	public void UpdateMoney()
 	{
 		GameManager.Instance.Counter(label, Custom.ToUInt32(GameManager.userinfo["para"]));
