@@ -18,6 +18,8 @@ public static class Program
 		Print("splash");
 		Run(13, () => Application.loadedLevelName == "Menu");
 		Run(1.5f);
+		// The player waits while the menu shows that it syncs the profile.
+		WaitFor(() => !Scenes.Built["Syncing"].activeSelf);
 		Print("menu: games played " + GameManager.userinfo["oynandi"] + ", car " + GameManager.currentCar + ", money label '" + Text("Money") + "'");
 		Tap("NextCar");
 		Print("garage: next car, price '" + Text("Price") + "', selected " + GameManager.currentCar);

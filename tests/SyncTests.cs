@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using Prime31;
@@ -108,9 +109,6 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		WaitFor(() => Built("AskSync").activeSelf);
 		SyncManager.Instance.RewriteServer();
 		WaitFor(() => User("serverSynced") == "True");
-		GameManager.UpdateUserInfo("para", "7");
-		SyncManager.Instance.SyncUser();
-		WaitFor(() => User("para") == "5");
 
 		Built("AskSync").SetActive(false);
 		GameManager.playerCars.Add(CarName.Corsa);
@@ -123,6 +121,21 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		Assert.Equal("5", User("para"));
 		Assert.Equal(new[] { CarName.Sirocco }, GameManager.playerCars);
 		Assert.Equal(CarName.Sirocco, GameManager.currentCar);
+		GameManager.UpdateUserInfo("serverSynced", "False");
+		WaitFor(() => User("serverSynced") == "True");
+
+		// The server keeps tracks (the game never sends any); a purchase syncs (D): the device's money and cars stay, the tracks come.
+		UserData kept = new UserData { id = "p18", cars = new[] { "Sirocco" }, status = "R", money = 5, h = Custom.GetMd5Hash("p18YOUR_SYNC_HASH_SALT"),
+			tracks = new Dictionary<string, List<string>> { { "Arena", new List<string> { "Track" } } } };
+		using(HttpClient http = new HttpClient())
+			http.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { { "j", Json.encode(kept) } })).Result.Dispose();
+		GameManager.UpdateUserInfo("para", "150007");
+		Program.Tap("NextCar");
+		Garage.Instance.BuyCar();
+		WaitFor(() => GameManager.unlockedObjects != null);
+		Assert.Equal(new[] { "Track" }, GameManager.unlockedObjects["Arena"]);
+		Assert.Equal("7", User("para"));
+		Assert.Equal(new[] { CarName.Sirocco, CarName.Corsa }, GameManager.playerCars);
 	}
 
 	[Fact]

@@ -56,6 +56,8 @@ class Program
 				return Reply(kept, "R");
 			case "D":
 				if(kept == null) break;
+				kept["money"] = p["money"]?.DeepClone();
+				kept["cars"] = p["cars"]?.DeepClone();
 				return Reply(kept, "D");
 			case "R":
 				profiles[id] = p;
