@@ -141,12 +141,13 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 	[Fact]
 	public void HiScoresMoveFromTheOldIdAndSyncScoreKeepsTheBetterOne()
 	{
-		ES2.Save(Json.encode(new Dictionary<string, long> { { "old_lb_Arena", 42 } }), "skorlar");
+		ES2.Save(Json.encode(new Dictionary<string, long> { { "old_lb_Career", 100 } }), "skorlar");
 		PlayGameServices.authenticate();
 		Menu();
-		Assert.Equal(new Dictionary<string, long> { { "lb_Arena", 42 } }, Json.decode<Dictionary<string, long>>(ES2.Load<string>("skorlar")));
+		Assert.Equal(new Dictionary<string, long> { { "lb_Career", 100 } }, GameManager.hiScores);
+		Assert.Equal(GameManager.hiScores, Json.decode<Dictionary<string, long>>(ES2.Load<string>("skorlar")));
 
-		GameManager.hiScores = new Dictionary<string, long> { { "lb_Career", 100 }, { "lb_LapMode", 100 }, { "lb_TimeTrial", 100 } };
+		GameManager.hiScores["lb_LapMode"] = GameManager.hiScores["lb_TimeTrial"] = 100;
 		GameServices games = GameServices.Instance;
 		games.SyncScore("lb_Career", 150);
 		games.SyncScore("lb_LapMode", 50);
@@ -159,6 +160,10 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		Assert.Equal(best, GameManager.hiScores);
 		Assert.Equal(best, Json.decode<Dictionary<string, long>>(ES2.Load<string>("skorlar")));
 		Assert.Equal(new Dictionary<string, long> { { "lb_LapMode", 100 }, { "lb_TimeTrial", 100 } }, PlayGameServices.scores);
+		Engine.Reset();
+		Scenes.Register();
+		Menu();
+		Assert.Equal(best, GameManager.hiScores);
 	}
 
 	[Fact]
