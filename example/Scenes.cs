@@ -144,11 +144,14 @@ public static class Scenes
 
 	public static void Level(GameMode mode)
 	{
+		// The level's countdown; a time trial counts up from 0.
+		float time = mode == GameMode.TimeTrial ? 0 : 20;
 		Add<LevelSettings>("LevelSettings").settings = new Settings {
-			mode = mode, sceneName = "Track", time = 20, laps = 2, levelPrefabs = new GameObject[0], aiList = new GameObject[0]
+			mode = mode, sceneName = "Track", time = time, laps = 2, levelPrefabs = new GameObject[0], aiList = new GameObject[0]
 		};
 		Add<CachedComponents>("CachedComponents");
-		Add<LevelManager>("LevelManager");
+		Add<LevelManager>("LevelManager").time = time;
+		Add<AudioSource>("TimerSound", null, true, "TimerSound");
 
 		Camera main = Cam("MainCamera", "MainCamera", true);
 		main.gameObject.AddComponent<CamSmoothFollow>();
@@ -168,10 +171,12 @@ public static class Scenes
 		ui.loadingWindow = Make("LoadingWindow", hud, false);
 		ui.signIcons = new[] { Add<UISprite>("SignLeft", hud, false).gameObject, Add<UISprite>("SignRight", hud, false).gameObject };
 
+		// The timer is there from the level's start, behind tap-to-play; the in-game panel wakes at the tap, once the car
+		// that MphText takes in its Awake is spawned.
+		Timer timer = Label("Timer", hud).gameObject.AddComponent<Timer>();
+		timer.icon = Add<UISprite>("TimerIcon", hud, false).gameObject;
 		GameObject ingame = ui.ingamePanel = Make("Ingame", hud, false);
 		ui.controls = Enum.GetValues(typeof(Control)).Cast<Control>().Select(c => Make("Controls" + c, ingame, c == GameManager.Instance.ctrl)).ToArray();
-		Timer timer = Label("Timer", ingame).gameObject.AddComponent<Timer>();
-		timer.icon = Add<UISprite>("TimerIcon", ingame, false).gameObject;
 		SetGameMode setMode = Add<SetGameMode>("SetGameMode", hud);
 		setMode.timer = timer.icon;
 		setMode.distance = Make("Distance", ingame, false);
@@ -239,7 +244,6 @@ public static class Scenes
 		Make("PlayerRadar", null, true, "PlayerRadar");
 		Make("GhostRadar", null, true, "GhostRadar");
 		Cam("FinishCamera", "FinishCam", false);
-		Add<AudioSource>("TimerSound", null, true, "TimerSound");
 		if(GameManager.Instance.gameMode != GameMode.Arena)
 			return;
 		Add<ArrowTrigger>("Arrow", null, true, "ArrowObject").gameObject.AddComponent<UIPlaySound>();

@@ -130,7 +130,9 @@ public class RaceTests : GameTest
 	[Fact]
 	public void CareerCountsDownAndTimesOut()
 	{
-		Start(GameMode.Career);
+		Level(GameMode.Career);
+		Assert.Equal("20", Program.Text("Timer"));
+		Program.Tap("TapToPlayButton");
 		AudioSource tick = Built("TimerSound").GetComponent<AudioSource>();
 		Program.Run(5);
 		Assert.Equal("14", Program.Text("Timer"));
@@ -229,9 +231,15 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void PraiseThresholds()
+	public void PraiseThresholdsAndBeforeATimeTrialStartsOnlyAFade()
 	{
-		Start(GameMode.Arena);
+		Level(GameMode.TimeTrial);
+		Lm.hits = 500;
+		HitText.Instance.Show();
+		Program.Run(0.5f);
+		Assert.Equal(0f, Built("HitText").GetComponent<UIPanel>().alpha);
+		Assert.Equal(0f, Lm.driftPoint);
+		Program.Tap("TapToPlayButton");
 		foreach(float hits in new[] { 4000f, 3999, 2500, 2499, 1500, 1499 })
 		{
 			Lm.hits = hits;
