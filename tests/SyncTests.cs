@@ -121,6 +121,7 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		Assert.Equal("5", User("para"));
 		Assert.Equal(new[] { CarName.Sirocco }, GameManager.playerCars);
 		Assert.Equal(CarName.Sirocco, GameManager.currentCar);
+		// RewritePrefs sends the profile back (R); its answer sets serverSynced again.
 		GameManager.UpdateUserInfo("serverSynced", "False");
 		WaitFor(() => User("serverSynced") == "True");
 
