@@ -33,6 +33,8 @@ public class LevelTests : GameTest
 		Program.Tap("TapToPlayButton");
 		Assert.Equal(LevelState.GameStart, LevelManager.Instance.gameState);
 		Assert.True(Built("Ingame").activeSelf && !Built("TapToPlay").activeSelf);
+		Delegates.OnLevelStateChanged(LevelState.ReadyToStart);
+		Assert.Equal(LevelState.GameStart, LevelManager.Instance.gameState);
 	}
 
 	[Fact]
