@@ -31,5 +31,6 @@ public class ProfileTests : GameTest
 		Assert.Equal("7000", GameManager.userinfo["para"]);
 		Assert.Equal("1", GameManager.userinfo["oynandi"]);
 		Assert.Equal(42, GameManager.hiScores["lb_Arena"]);
+		Assert.Equal(GameManager.Instance.gyroDefaultSens, GameManager.Instance.gyroSensitivity, 4);
 	}
 }
