@@ -23,7 +23,7 @@ public class HudTests : GameTest
 		Assert.Equal("1", Built("PassedCars").GetComponent<UILabel>().text);
 		Assert.Equal("123 m", label.text);
 		Assert.True(label.gameObject.activeSelf);
-		Assert.Equal(Camera.main.WorldToViewportPoint(aiCar.position), host.transform.localPosition);
+		Assert.Equal(NGUITools.FindCameraForLayer(Layers.UI).ViewportToWorldPoint(Camera.main.WorldToViewportPoint(aiCar.position)), host.transform.position);
 		Assert.InRange(host.transform.localScale.x, 0.5f, 0.6f);
 		ai.Hide();
 		Program.Run(0.1f);
