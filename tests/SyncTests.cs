@@ -129,7 +129,7 @@ public class SyncTests : GameTest, IClassFixture<SyncServerFixture>
 		UserData kept = new UserData { id = "p18", cars = new[] { "Sirocco" }, status = "R", money = 5, h = Custom.GetMd5Hash("p18YOUR_SYNC_HASH_SALT"),
 			tracks = new Dictionary<string, List<string>> { { "Arena", new List<string> { "Track" } } } };
 		using(HttpClient http = new HttpClient())
-			http.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { { "j", Json.encode(kept) } })).Result.Dispose();
+			http.Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(new Dictionary<string, string> { { "j", Json.encode(kept) } }) }).Dispose();
 		GameManager.UpdateUserInfo("para", "150007");
 		Program.Tap("NextCar");
 		Garage.Instance.BuyCar();
